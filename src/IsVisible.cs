@@ -1,0 +1,40 @@
+using UnityEngine;
+using UnityEngine.Video;
+
+/// <summary>
+/// Streams a video named after this GameObject only while a camera can see the renderer.
+/// </summary>
+public class IsVisible : MonoBehaviour
+{
+    [SerializeField] private VideoPlayer videoPlayer;
+    public string mPath = "https://videos.example/exhibits/";
+    
+    public void OnBecameVisible()
+    {
+        // Resumes a paused video. Otherwise it sets the URL and starts from the name-based file.
+        if (videoPlayer.isPaused)
+        {
+            videoPlayer.Play();
+        }
+        else
+        {
+            videoPlayer.url = mPath + gameObject.name + ".mp4";
+            videoPlayer.Play();
+        }
+    }
+    
+    public void OnBecameInvisible()
+    {
+        videoPlayer.Pause();
+    }
+
+    void Awake()
+    {
+        videoPlayer = GetComponent<VideoPlayer>();
+        videoPlayer.Pause();
+        // AddComponent fails if a MeshRenderer already exists. Visibility callbacks need a
+        // renderer.
+        gameObject.AddComponent<MeshRenderer>();
+    }
+
+}
