@@ -221,7 +221,7 @@ public static class Host
         Btn("Determine", () => manage.DetermineClick(), dialog.transform);
         Btn("Cancel", () => manage.cancelClick(), dialog.transform);
         Button withdraw = Btn("Withdraw", () => manage.withdrawfromClick(), null, false);
-        Set(manage, "menu", menu, "map", Btn("Map", () => manage.mapClick()), "withdrawfrom", withdraw, "ObjButton", Obj("ObjButton", 0, 0, 0, null, false),
+        Set(manage, "Player", camera.transform, "menu", menu, "map", Btn("Map", () => manage.mapClick()), "withdrawfrom", withdraw, "ObjButton", Obj("ObjButton", 0, 0, 0, null, false),
             "Tips", dialog, "Maps", maps, "quitObj", new[] { withdraw.gameObject, Obj("QuitHint", 0, 0, 0) });
         GameObject screen = Obj("Screen1", 0, 3, 10);
         screen.AddComponent<VideoPlayer>();
