@@ -261,6 +261,6 @@ public static class Host
         object[] buttons = { "Quit", Btn("Quit", () => ui.QuitClick(), null, false), "menu", Btn("Menu", () => ui.menuClick()), "map", Btn("Map", () => ui.mapClick()),
             "withdrawfrom", Btn("Withdraw", () => ui.withdrawfromClick()) };
         Add<buttonManage>(exhibit, buttons);
-        Set(ui, buttons.Concat(new object[] { "Exhibits", exhibit, "ObjButton", Obj("ObjButton", 0, 0, 0, null, false), "Tips", dialog, "Maps", maps }).ToArray());
+        Set(ui, buttons.Concat(new object[] { "camera", camera, "Exhibits", exhibit, "ObjButton", Obj("ObjButton", 0, 0, 0, null, false), "Tips", dialog, "Maps", maps }).ToArray());
     }
 }

@@ -71,8 +71,7 @@ public class button : MonoBehaviour
     
 
     /// <summary>
-    /// Moves the hotspot itself up 1.8 units on each call, so repeated clicks raise it further. The
-    /// camera is placed at its new position.
+    /// Places the camera 1.8 units above the hotspot, which itself stays where it is.
     /// </summary>
     public void MapbuttonClick(Transform a)
     {
@@ -84,8 +83,7 @@ public class button : MonoBehaviour
             camera.GetComponent<cam>().HotPoint();
 
             pos.y += 1.8f;
-            tmpTransform.position = pos;
-            Camera.main.transform.position = tmpTransform.position;
+            Camera.main.transform.position = pos;
         }
     }
     
