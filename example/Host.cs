@@ -43,7 +43,7 @@ public static class Host
             return;
         }
         string name = string.Join(" ", a.Skip(1));
-        int frames = a.Length > 3 ? int.Parse(a[3]) : 1;
+        int frames = a.Length > 3 && int.TryParse(a[3], out int n) ? n : 1;
         try
         {
             switch (a[0])
