@@ -55,7 +55,10 @@ public class Game_HotPoint : MonoBehaviour
             if (Game_Temp.hotPoint != null)
             {
                 Game_Temp.hotPoint.target.isActive = false;
-                Game_Temp.hotPoint.targetAudio.Stop();
+                if (Game_Temp.hotPoint.targetAudio != null)
+                {
+                    Game_Temp.hotPoint.targetAudio.Stop();
+                }
             }
             Game_Temp._Player.isLock = false;
             StopPlay();

@@ -57,8 +57,7 @@ public class Game_Item : MonoBehaviour
         }
         else
         {
-            // Orbits around target at currentDistance. currentDistance is never set here and stays
-            // 0, so the position equals target.position.
+            // Orbits around target, keeping the exhibit's current distance from it.
             if (Input.touchCount == 1)
             {
                 if (Input.GetTouch(0).phase == TouchPhase.Moved)
@@ -73,6 +72,7 @@ public class Game_Item : MonoBehaviour
                         // toward the target angles.
                         currentAngles = Vector2.Lerp(currentAngles, targetAngles, damper * Time.deltaTime);
                         Quaternion adjRotation = Quaternion.Euler(currentAngles);
+                        currentDistance = Vector3.Distance(transform.position, target.position);
                         Vector3 position = target.position + (adjRotation * Vector3.forward * currentDistance);
                         transform.position = position;
                         transform.rotation = adjRotation;

@@ -11,8 +11,8 @@ public class IsVisible : MonoBehaviour
     
     public void OnBecameVisible()
     {
-        // Resumes a paused video. Otherwise it sets the URL and starts from the name-based file.
-        if (videoPlayer.isPaused)
+        // Resumes the paused name-based video. Otherwise it sets that URL and starts the file.
+        if (videoPlayer.isPaused && videoPlayer.url == mPath + gameObject.name + ".mp4")
         {
             videoPlayer.Play();
         }

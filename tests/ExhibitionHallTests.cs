@@ -42,8 +42,10 @@ public class ExhibitionHallTests : HallTest
         Near(0, 30, 0, Get<Transform>("Item2").rotation.eulerAngles);
         Run("click Point1", "wait 2", "drag 30 0 3");
         Near(0, 270, 0, Get<Transform>("Item1").rotation.eulerAngles);
+        Get<Game_Item>("Item1").target = new GameObject("Pivot").transform;
         Run("platform Android", "touch 0 -100 30");
         Assert.InRange(Get<Transform>("Item1").rotation.eulerAngles.x, 300, 359);
+        Assert.Equal(2.5, Vector3.Distance(Get<Transform>("Item1").position, Vector3.zero), 2);
     }
 
     [Fact]
@@ -57,6 +59,9 @@ public class ExhibitionHallTests : HallTest
         Assert.False(Shown("Quit"));
         Assert.True(Shown("Menu"));
         Assert.False(Get<Controller_Player>("Main Camera").isLock);
+        Get<Game_HotPoint>("Point1").targetAudio = null;
+        Run("click Point1", "wait 2", "press Quit");
+        Assert.False(Shown("Quit") || Get<Controller_Player>("Main Camera").isLock);
     }
 
     [Fact]

@@ -41,6 +41,7 @@ namespace UnityEngine
         public static Vector3 forward => new Vector3(0, 0, 1);
         public float this[int i] => i == 0 ? x : i == 1 ? y : z;
         public Vector3 normalized => N.Vector3.Normalize(this);
+        public static float Distance(Vector3 a, Vector3 b) => N.Vector3.Distance(a, b);
 
         public static implicit operator N.Vector3(Vector3 v) => new N.Vector3(v.x, v.y, v.z);
         public static implicit operator Vector3(N.Vector3 v) => new Vector3(v.X, v.Y, v.Z);

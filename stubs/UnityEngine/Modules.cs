@@ -132,7 +132,7 @@ namespace UnityEngine.Video
 
         public void Pause()
         {
-            isPaused = isPaused || isPlaying;
+            isPaused = true;
             isPlaying = false;
         }
     }
