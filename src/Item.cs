@@ -25,10 +25,10 @@ public class Item : MonoBehaviour
         tmprot = transform.localEulerAngles;
         tmprot.y += rotateSpeed * Time.deltaTime;
         transform.localEulerAngles = tmprot;
-        // Only rotateSpeed is wrapped, not the angle. A speed of 400 becomes 40.
-        if (rotateSpeed >= 360)
+        // Wraps the angle kept in tmprot; rotateSpeed stays as set.
+        if (tmprot.y >= 360)
         {
-            rotateSpeed -= 360;
+            tmprot.y -= 360;
         }
     }
 

@@ -39,6 +39,7 @@ public class button : MonoBehaviour
         camera.GetComponent<cam>().HotPoint();
         camera.GetComponent<cam>().lastPoint.targetObj.GetComponent<Item>().HideTips();
         camera.GetComponent<cam>().lastPoint.targetObj.GetComponent<buttonManage>().HideButton();
+        camera.GetComponent<cam>().lastPoint.targetObj.GetComponent<HotPoint>().Islock = false;
     }
 
     public void menuClick()

@@ -75,11 +75,11 @@ public class cam : MonoBehaviour
             string tag = hit.collider.tag;
             if (tag == "Exhibits")
             {
-                if (Input.GetMouseButtonDown(0))
+                // Only the exhibit of the hotspot last visited, the one the view locks onto, opens
+                // its tips.
+                if (Input.GetMouseButtonDown(0) && lastPoint != null && hit.transform == lastPoint.targetObj)
                 {
                     viewLock = true;
-                    // Acts on lastPoint's exhibit, not on the object hit. It throws if no hotspot
-                    // was visited yet.
                     lastPoint.targetObj.GetComponent<Item>().ShowTips();
                     lastPoint.targetObj.GetComponent<buttonManage>().ShowButton();
                 }
@@ -108,8 +108,8 @@ public class cam : MonoBehaviour
                         
                         if (lastPoint.isLock)
                         {
-                            // LookAt happens instantly while the 1-second move is still running.
-                            _mainCamera.transform.LookAt(lastPoint.targetObj);
+                            // Turns at once to face the exhibit from where the 1-second move ends.
+                            _mainCamera.transform.rotation = Quaternion.LookRotation(lastPoint.targetObj.position - pos);
                             viewLock = true;
                         }
                     }

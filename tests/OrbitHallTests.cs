@@ -14,9 +14,12 @@ public class OrbitHallTests : HallTest
     [Fact]
     public void OrbitAndInspect()
     {
-        Run("drag 3 0 10", "click 5 5");
+        Run("click Exhibit", "drag 3 0 10", "click 5 5");
+        Assert.False(Get<cam>("Main Camera").viewLock || Shown("ObjectTips"));
         Near(-8.66f, 5, -5, Camera.position);
-        Run("click PointA", "wait 1.1", "drag 5 0 3");
+        Run("click PointA", "wait 1.1");
+        Near(8.5f, 0, 0, Camera.rotation.eulerAngles);
+        Run("drag 5 0 3");
         Near(-3, 1.8f, 0, Camera.position);
         Assert.True(Get<cam>("Main Camera").viewLock);
         Assert.True(Get<HotPoint>("Exhibit").Islock);
@@ -28,7 +31,7 @@ public class OrbitHallTests : HallTest
         Assert.False(Get<cam>("Main Camera").viewLock || Shown("ObjectTips") || Shown("Quit"));
         float y = Get<Transform>("Exhibit").rotation.eulerAngles.y;
         Run("wait 1");
-        Assert.Equal(y + 30, Get<Transform>("Exhibit").rotation.eulerAngles.y, 0.1);
+        Assert.Equal(y + 60, Get<Transform>("Exhibit").rotation.eulerAngles.y, 0.1);
         ObjectTips tips = Get<Item>("Exhibit").ObejctTips;
         Run("send Exhibit ExitTips", "wait 0.1", "click Exhibit", "wait 0.1");
         Assert.False(tips.gameObject.activeSelf);
