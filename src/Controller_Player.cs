@@ -138,11 +138,11 @@ public class Controller_Player : MonoBehaviour
                     case "Point":
                         if (isLock != true)
                         {
-                            Game_HotPoint hotPoit = hit.collider.GetComponent<Game_HotPoint>();
-                            if (hotPoit != null)
+                            Game_HotPoint hotPoint = hit.collider.GetComponent<Game_HotPoint>();
+                            if (hotPoint != null)
                             {
-                                Game_Temp.hotPoint = hotPoit;
-                                hotPoit.Move(transform);
+                                Game_Temp.hotPoint = hotPoint;
+                                hotPoint.Move(transform);
                             }
                         }
 

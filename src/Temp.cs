@@ -5,5 +5,5 @@ using UnityEngine;
 /// </summary>
 public class Temp
 {
-    public static Item AcitveItem;
+    public static Item ActiveItem;
 }
