@@ -102,7 +102,7 @@ public class ButtonManage : MonoBehaviour
     /// </summary>
     public void MapbuttonClick(Transform Target)
     {
-        Target.transform.GetComponent<Game_HotPoint>().MoveMap(Player);
+        Target.GetComponent<Game_HotPoint>().MoveMap(Player);
     }
 
 

@@ -90,13 +90,12 @@ public class Controller_Player : MonoBehaviour
                             // Yaw is re-read from target each frame, so target must be assigned.
                             // Pitch accumulates and is clamped to angleRange, -45 to 60 by
                             // default.
-                            targetAngles.y = target.transform.localEulerAngles.y;
+                            targetAngles.y = target.localEulerAngles.y;
                             // With sensitivity 0.1, a 50-pixel swipe turns the view by 5 degrees.
                             targetAngles.y -= touch.deltaPosition.x * mouseSettings.pointerSensitivity;
                             targetAngles.x += touch.deltaPosition.y * mouseSettings.pointerSensitivity;
                             targetAngles.x = Mathf.Clamp(targetAngles.x, angleRange.min, angleRange.max);
-                            var adjRotation = Quaternion.Euler(targetAngles);
-                            transform.rotation = adjRotation;
+                            transform.rotation = Quaternion.Euler(targetAngles);
                         }
                     }
                 }
@@ -132,8 +131,7 @@ public class Controller_Player : MonoBehaviour
             Debug.DrawRay(ray.origin, ray.direction, Color.red);
             if (Physics.Raycast(ray, out RaycastHit hit, 200))
             {
-                string tag = hit.collider.tag;
-                switch (tag)
+                switch (hit.collider.tag)
                 {
                     case "Point":
                         if (isLock != true)

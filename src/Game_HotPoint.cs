@@ -31,7 +31,7 @@ public class Game_HotPoint : MonoBehaviour
         // 1.8 units puts the camera at roughly eye height above the spot. Enter runs only after
         // the 1-second tween ends.
         pos.y += 1.8f;
-        player.transform.DOMove(pos, 1f).OnComplete(() => { Enter(); });
+        player.DOMove(pos, 1f).OnComplete(() => { Enter(); });
     }
 
     /// <summary>
@@ -42,7 +42,7 @@ public class Game_HotPoint : MonoBehaviour
     {
         Vector3 pos = transform.position;
         pos.y += 2;
-        player.transform.position = pos;
+        player.position = pos;
         player.forward = transform.forward;
     }
 

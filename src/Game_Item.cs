@@ -50,8 +50,8 @@ public class Game_Item : MonoBehaviour
         {
             if (Input.GetMouseButton(0))
             {
-                target.transform.RotateAround(transform.position, Vector3.up, (_mouseX * rotateSpeed));
-                target.transform.RotateAround(transform.position, target.transform.right, _mouseY * rotateSpeed);
+                target.RotateAround(transform.position, Vector3.up, (_mouseX * rotateSpeed));
+                target.RotateAround(transform.position, target.right, _mouseY * rotateSpeed);
             }
             
         }

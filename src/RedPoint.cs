@@ -16,7 +16,7 @@ public class RedPoint : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        gameObject.transform.position = new Vector3(MineCam.transform.position.x, transform.position.y,
+        transform.position = new Vector3(MineCam.transform.position.x, transform.position.y,
             MineCam.transform.position.z);
     }
 }

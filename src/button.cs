@@ -74,13 +74,11 @@ public class button : MonoBehaviour
     /// <summary>
     /// Places the camera 1.8 units above the hotspot, which itself stays where it is.
     /// </summary>
-    public void MapbuttonClick(Transform a)
+    public void MapbuttonClick(Transform Target)
     {
-        Transform tmpTransform = a;
-        if (tmpTransform != null)
+        if (Target != null)
         {
-            tmpTransform = tmpTransform.transform;
-            Vector3 pos = tmpTransform.position;
+            Vector3 pos = Target.position;
             camera.GetComponent<cam>().HotPoint();
 
             pos.y += 1.8f;

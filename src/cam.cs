@@ -45,8 +45,8 @@ public class cam : MonoBehaviour
             {
                 // Needs lastPoint already set by a hotspot click, otherwise it throws.
                 lastPoint.targetObj.GetComponent<HotPoint>().Islock = true;
-                lastPoint.targetObj.transform.Rotate(new Vector3(Input.GetAxis("Mouse Y"), -Input.GetAxis("Mouse X"), 0) *
-                                                     rotateSpeed);
+                lastPoint.targetObj.Rotate(new Vector3(Input.GetAxis("Mouse Y"), -Input.GetAxis("Mouse X"), 0) *
+                                           rotateSpeed);
             }
         }
     }
@@ -72,8 +72,7 @@ public class cam : MonoBehaviour
         Debug.DrawRay(ray.origin, ray.direction, Color.red);
         if (Physics.Raycast(ray, out RaycastHit hit, 100))
         {
-            string tag = hit.collider.tag;
-            if (tag == "Exhibits")
+            if (hit.collider.tag == "Exhibits")
             {
                 // Only the exhibit of the hotspot last visited, the one the view locks onto, opens
                 // its tips.
@@ -97,8 +96,7 @@ public class cam : MonoBehaviour
                 Debug.DrawRay(ray.origin, ray.direction, Color.red);
                 if (Physics.Raycast(ray, out RaycastHit hit, 100))
                 {
-                    string tag = hit.collider.tag;
-                    if (tag == "Point")
+                    if (hit.collider.tag == "Point")
                     {
                         Vector3 pos = hit.transform.position;
                         pos.y += 1.8f;
