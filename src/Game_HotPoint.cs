@@ -81,7 +81,7 @@ public class Game_HotPoint : MonoBehaviour
             Game_Temp._Player.isLock = true;
             // Relies on Game_Temp.hotPoint having been set by the click before the move started.
             Game_Temp.hotPoint.target.isActive = true;
-            Game_Temp.hotPoint.target.transform.localEulerAngles = new Vector3(0, 0, 0);
+            Game_Temp.hotPoint.target.transform.localEulerAngles = Vector3.zero;
             Quit.gameObject.SetActive(true);
             Game_Temp._Player.IsLock();
             if(targetAudio !=null)
