@@ -116,13 +116,13 @@ public class Game_HotPoint : MonoBehaviour
         else
         {
             WanshanTips.SetActive(true);
-            StartCoroutine(HideWStips());
+            StartCoroutine(HideWanshanTips());
         }
         
             
     }
 
-    IEnumerator HideWStips()
+    IEnumerator HideWanshanTips()
     {
         yield return new WaitForSeconds(2f);
         WanshanTips.SetActive(false);
