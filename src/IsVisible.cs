@@ -12,13 +12,14 @@ public class IsVisible : MonoBehaviour
     public void OnBecameVisible()
     {
         // Resumes the paused name-based video. Otherwise it sets that URL and starts the file.
-        if (videoPlayer.isPaused && videoPlayer.url == mPath + gameObject.name + ".mp4")
+        string url = mPath + gameObject.name + ".mp4";
+        if (videoPlayer.isPaused && videoPlayer.url == url)
         {
             videoPlayer.Play();
         }
         else
         {
-            videoPlayer.url = mPath + gameObject.name + ".mp4";
+            videoPlayer.url = url;
             videoPlayer.Play();
         }
     }
